@@ -1,0 +1,7 @@
+namespace EmptyWebApp
+{
+    public partial class Personas
+    {
+        protected global::System.Web.UI.WebControls.Repeater repPersonas;
+    }
+}
