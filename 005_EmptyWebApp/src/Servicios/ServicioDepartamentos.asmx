@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="ServicioDepartamentos.asmx.cs" Class="EmptyWebApp.Servicios.ServicioDepartamentos" %>
