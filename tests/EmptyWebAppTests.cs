@@ -59,22 +59,22 @@ namespace EmptyWebApp.Tests
         [Fact]
         public void DepartamentosListsAddsSelectsAndUpdates()
         {
-            string nombre = "Prueba " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string nombre = "Boyacá " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string page = Get("Departamentos.aspx");
             Assert.Contains("<td>Antioquia</td>", page);
             Assert.Contains("disabled=\"disabled\"", Regex.Match(page, "<input[^>]*btnActualizar[^>]*>").Value);
 
             page = Post("Departamentos.aspx", page, Name(page, "txtNombreDepto"), nombre, Name(page, "btnGuardar"), "Guardar");
-            Assert.Contains("<td>" + nombre + "</td>", page);
+            Assert.Contains("<td>" + WebUtility.HtmlEncode(nombre) + "</td>", page);
 
             // The new departamento is the first row; selecting it fills the form for an update.
             page = Post("Departamentos.aspx", page, "__EVENTTARGET", Name(page, "gvDepartamentos"), "__EVENTARGUMENT", "Select$0");
             string id = Regex.Match(page, "hfIdDepto\" value=\"([0-9]+)\"").Groups[1].Value;
-            Assert.Contains("value=\"" + nombre + "\"", page);
+            Assert.Equal(nombre, WebUtility.HtmlDecode(Regex.Match(page, "value=\"([^\"]*)\" name=\"[^\"]*txtNombreDepto\"").Groups[1].Value));
             Assert.DoesNotContain("disabled", Regex.Match(page, "<input[^>]*btnActualizar[^>]*>").Value);
 
             page = Post("Departamentos.aspx", page, Name(page, "txtNombreDepto"), nombre + " editado", Name(page, "btnActualizar"), "Actualizar");
-            Assert.Contains("<td>" + id + "</td><td>" + nombre + " editado</td>", page);
+            Assert.Contains("<td>" + id + "</td><td>" + WebUtility.HtmlEncode(nombre) + " editado</td>", page);
             Post("Servicios/ServicioDepartamentos.asmx/Eliminar", null, "id", id);
         }
 

@@ -54,7 +54,7 @@ namespace EmptyWebApp
             //ID
             hfIdDepto.Value = gvDepartamentos.Rows[filaSeleccionada].Cells[1].Text;
             //Nombre
-            txtNombreDepto.Text = gvDepartamentos.Rows[filaSeleccionada].Cells[2].Text;
+            txtNombreDepto.Text = Server.HtmlDecode(gvDepartamentos.Rows[filaSeleccionada].Cells[2].Text);
             //habilitar el boton de actualizar
             btnActualizar.Enabled = true;
                
