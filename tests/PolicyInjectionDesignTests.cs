@@ -56,7 +56,8 @@ namespace CalraNor.PolicyInjection.Design.Tests
 
         private static string Tree(MatchingRuleData data)
         {
-            return data.Name + (Rules(data) == null || Rules(data).Count == 0 ? "" : "(" + string.Join(",", Rules(data).Select(Tree)) + ")");
+            IList<MatchingRuleData> rules = Rules(data);
+            return data.Name + (rules == null || rules.Count == 0 ? "" : "(" + string.Join(",", rules.Select(Tree)) + ")");
         }
 
         private static MatchingRuleData With(MatchingRuleData data, params MatchingRuleData[] children)
