@@ -2,8 +2,10 @@ using System;
 using System.Collections;
 using System.Configuration.Install;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using EntLibContrib.Logging.Install;
 using EntLibContrib.Logging.Parser;
 using Xunit;
@@ -57,6 +59,21 @@ namespace EntLibContrib.Logging.Tests
         }
 
         [Fact]
+        public void ReadsATimeStampInTheCultureThatWroteIt()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(new DateTime(2026, 12, 1, 8, 15, 0), new DefaultTimeStampParser().Parse("01.12.2026 08:15:00"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ParsesEveryKeptTokenAndAMessageOverTwoLines()
         {
             string template = RegularExpressionBuilder.ConcatCompleteTemplate("BEGIN",
@@ -73,9 +90,24 @@ namespace EntLibContrib.Logging.Tests
         }
 
         [Fact]
+        public void KeepsEveryLineOfAMessageThatEndsTheEntry()
+        {
+            string template = RegularExpressionBuilder.ConcatCompleteTemplate("==", "{title}{newline}{message}", null);
+            string text = "==\nSave\nRefund failed:\ncard expired\n==\nClose\nClosed\n";
+
+            var entries = new CategoryLogFileReader().ParseLogText(template, text, null).ToList();
+            Assert.Equal(new[] { "Refund failed:\ncard expired", "Closed" }, entries.Select(e => e.Message));
+            Assert.Equal("Close", entries[1].Title);
+        }
+
+        [Fact]
         public void ReportsWhatTheConfigurationLacks()
         {
             Assert.Throws<LoggingSectionNotDefinedException>(() => CategoryLogFileReader.GetLoggingSettings(WriteTempFile("<configuration/>")));
+            // The installer's child domain loads this library from the configuration's folder.
+            string noLogConfig = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "nolog.config");
+            File.WriteAllText(noLogConfig, "<configuration/>");
+            Assert.Throws<LoggingSectionNotDefinedException>(() => new LoggingInstaller(noLogConfig).Install(new Hashtable()));
             Assert.Throws<LoggingCategoryNotDefinedException>(() => CategoryLogFileReader.GetConfigTraceListenerFileName(ConfigurationFilepath, "Missing"));
             Assert.Throws<LoggingFileTraceListenerNotFoundException>(() => CategoryLogFileReader.GetConfigTraceListenerFileName(ConfigurationFilepath, "Events"));
             Assert.Throws<LoggingFileTraceListenerNotFoundException>(() => new FilteredLogFileReader("other.log", ConfigurationFilepath).ParseLogFile(null));

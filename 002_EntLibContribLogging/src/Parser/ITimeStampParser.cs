@@ -12,13 +12,13 @@ namespace EntLibContrib.Logging.Parser
     }
 
     /// <summary>
-    /// Reads time stamps written in the invariant culture.
+    /// Reads time stamps written in the current culture, as the text formatter writes them.
     /// </summary>
     public class DefaultTimeStampParser : ITimeStampParser
     {
         public DateTime Parse(string timeStamp)
         {
-            return DateTime.Parse(timeStamp, CultureInfo.InvariantCulture);
+            return DateTime.Parse(timeStamp, CultureInfo.CurrentCulture);
         }
     }
 }

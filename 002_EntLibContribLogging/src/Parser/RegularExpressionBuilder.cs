@@ -35,35 +35,44 @@ namespace EntLibContrib.Logging.Parser
         /// </summary>
         public static Regex DoBuildRegularExpressionFromTemplate(string template)
         {
+            // Each part is written as whole lines, so an entry ends at a line break or the text's end.
+            string entryEnd = @"(?=\r?\n|\z)";
+            // A message that ends the template runs over its lines up to where the next entry begins.
+            if (template.EndsWith("{message}", StringComparison.OrdinalIgnoreCase))
+                entryEnd = @"(?=\r?\n" + Pattern(template, false) + entryEnd + @"|(?:\r?\n)*\z)";
+            return new Regex(Pattern(template, true) + entryEnd, RegexOptions.Singleline);
+        }  // Static Function: DoBuildRegularExpressionFromTemplate.
+
+        private static string Pattern(string template, bool named)
+        {
             StringBuilder pattern = new StringBuilder();
             int position = 0;
             foreach (Match token in TokenExpression.Matches(template))
             {
                 pattern.Append(Literal(template.Substring(position, token.Index - position)));
-                pattern.Append(TokenPattern(token.Groups[1].Value.ToLowerInvariant()));
+                pattern.Append(TokenPattern(token.Groups[1].Value.ToLowerInvariant(), named));
                 position = token.Index + token.Length;
             }
             pattern.Append(Literal(template.Substring(position)));
-            // Each part is written as whole lines, so an entry ends at a line break or the text's end.
-            pattern.Append(@"(?=\r?\n|\z)");
-            return new Regex(pattern.ToString(), RegexOptions.Singleline);
-        }  // Static Function: DoBuildRegularExpressionFromTemplate.
+            return pattern.ToString();
+        }
 
         private static string Literal(string text)
         {
             return String.Join(@"\r?\n", LineBreak.Split(text).Select(Regex.Escape));
         }
 
-        private static string TokenPattern(string token)
+        private static string TokenPattern(string token, bool named)
         {
+            string group = named ? "(?<" + token + ">" : "(?:";
             if (token == "newline")
                 return @"\r?\n";
             if (token == "tab")
                 return @"\t";
             if (token == "message")
-                return "(?<message>.*?)";
+                return group + ".*?)";
             if (LineTokens.Contains(token))
-                return "(?<" + token + @">[^\r\n]*?)";
+                return group + @"[^\r\n]*?)";
             return ".*?";
         }
     }
