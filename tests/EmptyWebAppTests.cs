@@ -96,6 +96,11 @@ namespace EmptyWebApp.Tests
 
             page = Post("PersonasEditar.aspx?id=1", page, "__EVENTTARGET", Name(page, "ddlDepartamentos"), Name(page, "ddlDepartamentos"), "1");
             Assert.Matches("<option value=\"2\">Envigado</option>\\s*<option value=\"1\">Medell(í|&#237;)n</option>\\s*</select>", page);
+
+            // An id that no persona has opens the form empty.
+            page = Get("PersonasEditar.aspx?id=0");
+            Assert.DoesNotMatch("value=\"[^\"]*\" name=\"[^\"]*txtNombre\"", page);
+            Assert.Contains("<option value=\"1\">Antioquia</option>", page);
         }
 
         [Fact]

@@ -30,17 +30,18 @@ namespace EmptyWebApp
 
 
             //Crear nuevo departamento            
-            SQLiteConnection conexion = new SQLiteConnection(cadenaDeConexion);
-            SQLiteCommand sentencia = new SQLiteCommand(conexion);
+            using (SQLiteConnection conexion = new SQLiteConnection(cadenaDeConexion))
+            using (SQLiteCommand sentencia = new SQLiteCommand(conexion))
+            {
+                //crear sentencia paramatrizda
+                sentencia.CommandText = "INSERT INTO Departamentos (Nombre) VALUES (@Nombre)";
+                sentencia.Parameters.AddWithValue("@Nombre", txtNombreDepto.Text);
 
-            //crear sentencia paramatrizda
-            sentencia.CommandText = "INSERT INTO Departamentos (Nombre) VALUES (@Nombre)";
-            sentencia.Parameters.AddWithValue("@Nombre", txtNombreDepto.Text);
-
-            //insertar
-            conexion.Open();
-            sentencia.ExecuteNonQuery();
-            conexion.Close();            
+                //insertar
+                conexion.Open();
+                sentencia.ExecuteNonQuery();
+                conexion.Close();            
+            }
 
 
             Response.Redirect("~/Departamentos.aspx");
@@ -62,16 +63,17 @@ namespace EmptyWebApp
 
         protected void btnActualizar_Click(object sender, EventArgs e)
         {
-            SQLiteConnection conexion = new SQLiteConnection(cadenaDeConexion);
-            SQLiteCommand sentencia = new SQLiteCommand(conexion);
+            using (SQLiteConnection conexion = new SQLiteConnection(cadenaDeConexion))
+            using (SQLiteCommand sentencia = new SQLiteCommand(conexion))
+            {
+                sentencia.CommandText = "UPDATE Departamentos SET Nombre = @Nombre WHERE Id = @Id";
+                sentencia.Parameters.AddWithValue("@Nombre", txtNombreDepto.Text);
+                sentencia.Parameters.AddWithValue("@Id", hfIdDepto.Value);
 
-            sentencia.CommandText = "UPDATE Departamentos SET Nombre = @Nombre WHERE Id = @Id";
-            sentencia.Parameters.AddWithValue("@Nombre", txtNombreDepto.Text);
-            sentencia.Parameters.AddWithValue("@Id", hfIdDepto.Value);
-
-            conexion.Open();
-            sentencia.ExecuteNonQuery();
-            conexion.Close();
+                conexion.Open();
+                sentencia.ExecuteNonQuery();
+                conexion.Close();
+            }
 
             Response.Redirect("~/Departamentos.aspx");
         }

@@ -45,6 +45,10 @@ namespace EmptyWebApp
             DataTable tablaPersona = new DataTable();
             SQLiteDataAdapter adapterPersona = new SQLiteDataAdapter(sentenciaPercona);
             adapterPersona.Fill(tablaPersona);
+            if (tablaPersona.Rows.Count == 0)
+            {
+                return;
+            }
 
             txtNombre.Text = tablaPersona.Rows[0]["Nombres"].ToString();
 
