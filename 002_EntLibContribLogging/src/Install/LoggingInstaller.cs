@@ -89,8 +89,8 @@ namespace EntLibContrib.Logging.Install
                 "TargetApplicationDomain", null, domainSetup);
             // Returns this assembly when the current domain must resolve it by full name, as when
             // unwrapping the loader created in the child domain. Any other name throws instead of
-            // returning null.
-            AppDomain.CurrentDomain.AssemblyResolve += delegate(
+            // returning null. It is removed again once the loader's values are read.
+            ResolveEventHandler resolve = delegate(
                 object sender, ResolveEventArgs e)
             {
                 if (e.Name == currentAssembly.FullName)
@@ -103,25 +103,32 @@ namespace EntLibContrib.Logging.Install
                     "No assembly resolution logic was defined for {0}",
                     e.Name));
             };
+            AppDomain.CurrentDomain.AssemblyResolve += resolve;
 
-            LoggingConfigurationLoader loader =
-                (LoggingConfigurationLoader)configLoader.CreateInstanceAndUnwrap(
-                    typeof(LoggingConfigurationLoader).Assembly.FullName,
-                    typeof(LoggingConfigurationLoader).FullName);
-
-            // Each configured log and source pair gets its own child EventLogInstaller, which base
-            // Install or Uninstall then runs.
-            foreach (EventLogConfiguration log in loader.EventLogs)
+            try
             {
-                EventLogInstaller eventInstaller = new EventLogInstaller();
-                eventInstaller.Log = log.Log;
-                eventInstaller.Source = log.Source;
-                Installers.Add(eventInstaller);
-            }
+                LoggingConfigurationLoader loader =
+                    (LoggingConfigurationLoader)configLoader.CreateInstanceAndUnwrap(
+                        typeof(LoggingConfigurationLoader).Assembly.FullName,
+                        typeof(LoggingConfigurationLoader).FullName);
 
-            // The log and source values are already copied into child installers, so the domain
-            // can be unloaded here.
-            AppDomain.Unload(configLoader);
+                // Each configured log and source pair gets its own child EventLogInstaller, which base
+                // Install or Uninstall then runs.
+                foreach (EventLogConfiguration log in loader.EventLogs)
+                {
+                    EventLogInstaller eventInstaller = new EventLogInstaller();
+                    eventInstaller.Log = log.Log;
+                    eventInstaller.Source = log.Source;
+                    Installers.Add(eventInstaller);
+                }
+            }
+            finally
+            {
+                // The log and source values are already copied into child installers, so the domain
+                // can be unloaded here, as it is when reading them fails.
+                AppDomain.CurrentDomain.AssemblyResolve -= resolve;
+                AppDomain.Unload(configLoader);
+            }
         }
     }
 }
