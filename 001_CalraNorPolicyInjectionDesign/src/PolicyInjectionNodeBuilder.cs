@@ -22,9 +22,9 @@ namespace CalraNor.PolicyInjection.Design
         /// </summary>
         public void BuildAdditionalMatchingRuleNodes(MatchingRuleCollectionNode matchingRuleNodes)
         {
-            foreach (MatchingRuleNode allMatchingRules in matchingRuleNodes.Nodes)
+            foreach (MatchingRuleNode matchingRuleNode in matchingRuleNodes.Nodes)
             {
-                ICompositeMatchingRuleNode compositeRule = allMatchingRules as ICompositeMatchingRuleNode;
+                ICompositeMatchingRuleNode compositeRule = matchingRuleNode as ICompositeMatchingRuleNode;
 
                 if (compositeRule != null)
                 {
