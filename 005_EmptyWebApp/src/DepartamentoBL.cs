@@ -14,8 +14,7 @@ namespace EmptyWebApp
         public DataSet ObtenerTodos()
         {
             var sentencia = db.GetSqlStringCommand("SELECT * FROM Departamentos ORDER BY Id DESC");
-            DataSet dataSetDeptos = db.ExecuteDataSet(sentencia);
-            return dataSetDeptos;
+            return db.ExecuteDataSet(sentencia);
         }
 
         private void ValidarNombre(string nombre)

@@ -37,13 +37,13 @@ namespace EmptyWebApp
         private void CargarPersona(int id)
         {
             SQLiteConnection conexion = new SQLiteConnection(cadenaDeConexion);
-            SQLiteCommand sentenciaPercona = new SQLiteCommand(conexion);
+            SQLiteCommand sentenciaPersona = new SQLiteCommand(conexion);
 
-            sentenciaPercona.CommandText = "SELECT * FROM Personas WHERE Id = @Id";
-            sentenciaPercona.Parameters.AddWithValue("@Id", id);
+            sentenciaPersona.CommandText = "SELECT * FROM Personas WHERE Id = @Id";
+            sentenciaPersona.Parameters.AddWithValue("@Id", id);
 
             DataTable tablaPersona = new DataTable();
-            SQLiteDataAdapter adapterPersona = new SQLiteDataAdapter(sentenciaPercona);
+            SQLiteDataAdapter adapterPersona = new SQLiteDataAdapter(sentenciaPersona);
             adapterPersona.Fill(tablaPersona);
             if (tablaPersona.Rows.Count == 0)
             {
