@@ -11,7 +11,7 @@ namespace EntLibContrib.Logging.Tests
         public void PrintsEachEntryOfTheSampleRollingLog()
         {
             // Run as its start command runs it: from its output folder, the log at the path it reads.
-            string folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../004_ConsoleApplication5/src/bin/Debug"));
+            string folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../ConsoleApplication5/bin/Debug"));
             File.Copy(Path.Combine(folder, "Analyzer.Rolling.log"), Path.Combine(folder, @"C:\patemp\logs\Analyzer.Rolling.log"), true);
             ProcessStartInfo start = new ProcessStartInfo("mono", "ConsoleApplication5.exe")
             {

@@ -17,7 +17,7 @@ namespace EmptyWebApp.Tests
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             AppDomain.CurrentDomain.SetData("DataDirectory", folder);
-            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../005_EmptyWebApp/src/App_Data/schema.sql"));
+            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../EmptyWebApp/App_Data/schema.sql"));
             using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + Path.Combine(folder, "EmptyWebApp.db")))
             {
                 connection.Open();

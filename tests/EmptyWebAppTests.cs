@@ -11,7 +11,7 @@ namespace EmptyWebApp.Tests
 {
     /// <summary>
     /// The pages and the service as a browser and a form post ask them of the app that
-    /// 005_EmptyWebApp/start serves.
+    /// EmptyWebApp/start serves.
     /// </summary>
     public class EmptyWebAppTests
     {

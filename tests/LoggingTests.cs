@@ -13,7 +13,7 @@ using Xunit;
 namespace EntLibContrib.Logging.Tests
 {
     /// <summary>
-    /// Part 002 on the test assembly's own configuration, App.config.
+    /// EntLibContrib.Logging on the test assembly's own configuration, App.config.
     /// </summary>
     public class LoggingTests
     {
